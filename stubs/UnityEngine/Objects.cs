@@ -148,7 +148,7 @@ namespace UnityEngine {
     bool awoken;
     internal bool started;
     readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
-    readonly List<KeyValuePair<string, IEnumerator>> coroutines = new List<KeyValuePair<string, IEnumerator>>();
+    readonly List<(string name, IEnumerator routine, int frame)> coroutines = new List<(string name, IEnumerator routine, int frame)>();
 
     internal object Call(string methodName, params object[] args) {
       MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -169,15 +169,15 @@ namespace UnityEngine {
       invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
     }
 
-    /// <summary>Runs the coroutine up to its first yield at once, as Unity does.</summary>
+    /// <summary>Runs the coroutine up to its first yield at once, then once a frame from the next one, as Unity does.</summary>
     public void StartCoroutine(string methodName) {
       IEnumerator routine = (IEnumerator)Call(methodName);
       if (routine.MoveNext())
-        coroutines.Add(new KeyValuePair<string, IEnumerator>(methodName, routine));
+        coroutines.Add((methodName, routine, Time.frameCount));
     }
 
     public void StopCoroutine(string methodName) {
-      coroutines.RemoveAll(c => c.Key == methodName);
+      coroutines.RemoveAll(c => c.name == methodName);
     }
 
     internal void RunDue() {
@@ -186,9 +186,9 @@ namespace UnityEngine {
           invokes.Remove(invoke);
           Call(invoke.Key);
         }
-      foreach (KeyValuePair<string, IEnumerator> routine in coroutines.ToArray())
-        if (coroutines.Contains(routine) && !routine.Value.MoveNext())
-          coroutines.Remove(routine);
+      foreach (var coroutine in coroutines.ToArray())
+        if (coroutine.frame < Time.frameCount && coroutines.Contains(coroutine) && !coroutine.routine.MoveNext())
+          coroutines.Remove(coroutine);
     }
   }
 }
