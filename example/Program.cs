@@ -64,7 +64,6 @@ static class Program {
     // The player, with a limb that reports its contacts.
     GameObject player = Make("Player", null, new Vector3(-5f, 0f, -1f));
     player.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 8f);
-    BoxCollider playerCollider = player.AddComponent<BoxCollider>();
     player.AddComponent<PlayerMove>();
     CharacterCollision character = player.AddComponent<CharacterCollision>();
     PartCollision hand = Make("LeftHand", player, new Vector3(0.5f, 1f, 0f)).AddComponent<PartCollision>();
@@ -75,8 +74,6 @@ static class Program {
     GameObject intact = Make("Intact", crate, Vector3.zero);
     GameObject broken = Make("Broken", crate, Vector3.zero);
     Rigidbody[] pieces = { Make("Piece1", broken, new Vector3(0.5f, 0f, 0f)).AddComponent<Rigidbody>(), Make("Piece2", broken, new Vector3(1.5f, 0f, 0f)).AddComponent<Rigidbody>() };
-    foreach (Rigidbody piece in pieces)
-      piece.gameObject.AddComponent<MeshCollider>();
     DestructableObject destructable = crate.AddComponent<DestructableObject>();
     destructable.primaryObject = intact;
     destructable.destructiveObject = broken;
@@ -94,8 +91,8 @@ static class Program {
 
     hand.gameObject.SendMessage("OnTriggerEnter", crate.GetComponent<BoxCollider>());
     Console.WriteLine("left hand touches the crate: player's contact {0} with {1}, colliding {2}", character.PartName, character.Other.name, hand.IsColliding);
-    crate.SendMessage("OnTriggerEnter", playerCollider);
-    skater.SendMessage("OnTriggerEnter", playerCollider);
+    crate.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+    skater.SendMessage("OnTriggerEnter", player.GetComponent<BoxCollider>());
     Engine.Run(0.5f);
     Console.WriteLine("0.5 s after the hits: hand colliding {0}, intact shown {1}, pieces at {2} {3}, skater's hips at {4}, animation {5}, coins {6}",
       hand.IsColliding, intact.activeSelf, pieces[0].transform.position, pieces[1].transform.position, hips.transform.position, skater.animation.enabled, UserData.coins);
@@ -105,11 +102,11 @@ static class Program {
 
     // An explosion, a plane shadow and a scene exit.
     GameObject explosion = Make("Explosion", null, Vector3.zero);
-    explosion.AddComponent<Renderer>();
+    Material flash = explosion.AddComponent<Renderer>().material;
     ExplosionController blast = explosion.AddComponent<ExplosionController>();
     blast.Explode();
     Engine.Run(1f);
-    Console.WriteLine("explosion after 1 s: scale {0}, _ChannelFactor r {1:F2}", explosion.transform.localScale, explosion.GetComponent<Renderer>().material.GetVector("_ChannelFactor").x);
+    Console.WriteLine("explosion after 1 s: scale {0}, _ChannelFactor r {1:F2}", explosion.transform.localScale, flash.GetVector("_ChannelFactor").x);
     blast.Stop();
     Console.WriteLine("explosion stopped: scale {0}", explosion.transform.localScale);
 
