@@ -74,6 +74,7 @@ public class ExplosionController : MonoBehaviour {
 
   public void Stop()
   {
+    StopCoroutine("Explosion");
     transform.localScale = new Vector3(0f, 0f, 0f);
   }
 }

@@ -146,7 +146,10 @@ public class WorldTests : Scene {
     Assert.True(explosion.transform.localScale.x < 0.3f);
     Engine.Run(2f);
     Near(new Vector3(2f, 2f, 2f), explosion.transform.localScale);
+    controller.Explode();
+    Engine.Run(0.5f);
     controller.Stop();
+    Engine.Run(0.1f);
     Near(Vector3.zero, explosion.transform.localScale);
   }
 
