@@ -86,10 +86,10 @@ public class DestructableObject : MonoBehaviour {
 
     // Small sideways components in local space are dropped: a local x of 0.3 becomes 0, so pieces
     // fly along the object's own plane instead of skewing.
-    var localVevtor = Quaternion.Inverse(transform.rotation) * force;
-    if (localVevtor.x > -0.4f && localVevtor.x < 0.4f) {
-      localVevtor.x = 0;
-      force = transform.rotation * localVevtor;
+    var localVector = Quaternion.Inverse(transform.rotation) * force;
+    if (localVector.x > -0.4f && localVector.x < 0.4f) {
+      localVector.x = 0;
+      force = transform.rotation * localVector;
     }
 
     NGuiHud.AddCoin(10);
@@ -100,14 +100,13 @@ public class DestructableObject : MonoBehaviour {
 
 
 
-      Transform[] trans = piece.gameObject.GetComponentsInChildren<Transform>();
-      // trans[0] is the piece's own transform, so force2 points from the object's centre to the
-      // piece and grows with distance, pushing far pieces harder.
-      Vector3 force2 = trans[0].gameObject.transform.position - transform.position;
+      // outwardForce points from the object's centre to the piece and grows with distance, pushing
+      // far pieces harder.
+      Vector3 outwardForce = piece.transform.position - transform.position;
 
       piece.WakeUp();
       piece.AddForce(force * -collisionForce, ForceMode.Impulse);
-      piece.AddForce(force2 * explosionForce, ForceMode.Impulse);
+      piece.AddForce(outwardForce * explosionForce, ForceMode.Impulse);
       piece.AddTorque(torqueMultiplier * new Vector3((float)WorldManager.Random.NextDouble() - 0.5f, (float)WorldManager.Random.NextDouble() - 0.5f, (float)WorldManager.Random.NextDouble() - 0.5f));
       piece.AddForce(PlayerMove.Instance.rigidbody.velocity, ForceMode.Impulse);
     }
@@ -148,8 +147,8 @@ public class DestructableObject : MonoBehaviour {
     Pieces = GetComponentsInChildren<Rigidbody>();
 
     if (destructiveObject) {
-      Collider[] temp = destructiveObject.GetComponentsInChildren<Collider>();
-      foreach (Collider o in temp) {
+      Collider[] colliders = destructiveObject.GetComponentsInChildren<Collider>();
+      foreach (Collider o in colliders) {
         o.enabled = false;
       }
       switch (usedColliders) {
@@ -158,15 +157,15 @@ public class DestructableObject : MonoBehaviour {
           break;
 
         case EColliders.BOX_C:
-          BoxCollider[] temp2 = destructiveObject.GetComponentsInChildren<BoxCollider>();
-          foreach (BoxCollider o in temp2) {
+          BoxCollider[] boxColliders = destructiveObject.GetComponentsInChildren<BoxCollider>();
+          foreach (BoxCollider o in boxColliders) {
             o.enabled = true;
           }
           break;
 
         case EColliders.MESH_C:
-          MeshCollider[] temp3 = destructiveObject.GetComponentsInChildren<MeshCollider>();
-          foreach (MeshCollider o in temp3) {
+          MeshCollider[] meshColliders = destructiveObject.GetComponentsInChildren<MeshCollider>();
+          foreach (MeshCollider o in meshColliders) {
             o.enabled = true;
           }
           break;
