@@ -10,13 +10,13 @@ public class OtherSkateScript : MonoBehaviour {
   public float collForce = 1000.0f;
   public float resetTime = 3.0f;
   private bool IsInit = true;
-  private Vector3 orginalPosition = Vector3.zero;
+  private Vector3 originalPosition = Vector3.zero;
  
  // Use this for initialization
   void Start () 
   {
     // Only the root's local position is saved; Reset restores just that, not the other bones.
-    orginalPosition = rootRigidbody.transform.localPosition;
+    originalPosition = rootRigidbody.transform.localPosition;
     Rigidbody[] rigidbodies = gameObject.GetComponentsInChildren<Rigidbody>();
 
     foreach(Rigidbody body in rigidbodies)
@@ -78,7 +78,7 @@ public class OtherSkateScript : MonoBehaviour {
   /// </summary>
   void Reset() {
     Rigidbody[] rigidbodies = gameObject.GetComponentsInChildren<Rigidbody>();
-    rootRigidbody.transform.localPosition = orginalPosition;
+    rootRigidbody.transform.localPosition = originalPosition;
     foreach (Rigidbody body in rigidbodies) {
 
       body.Sleep();
