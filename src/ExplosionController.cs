@@ -19,7 +19,7 @@ public class ExplosionController : MonoBehaviour {
     // Reading renderer.material gives this renderer its own material instance, so changing it
     // leaves other objects unchanged.
     _material = renderer.material;
-    transform.localScale = new Vector3(0f, 0f,0f);
+    transform.localScale = Vector3.zero;
   }
 
 	// Update is called once per frame
@@ -75,6 +75,6 @@ public class ExplosionController : MonoBehaviour {
   public void Stop()
   {
     StopCoroutine("Explosion");
-    transform.localScale = new Vector3(0f, 0f, 0f);
+    transform.localScale = Vector3.zero;
   }
 }

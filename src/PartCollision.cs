@@ -17,7 +17,7 @@ public class PartCollision : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-    parent = base.transform.root.GetComponent<CharacterCollision>();
+    parent = transform.root.GetComponent<CharacterCollision>();
 	}
 	
 	// Update is called once per frame

@@ -19,7 +19,7 @@ public class PlaneShadow : MonoBehaviour {
 	
   public void Display(bool show)
   {
-    Shadow.renderer.enabled = show;
+    Shadow.enabled = show;
   }
 
   public void SetShadowScale(Vector3 localScale)
