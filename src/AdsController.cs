@@ -27,22 +27,22 @@ public sealed class AdsController : MonoBehaviour
 
     private static bool _gameOverAd = false;
 
-    static String TimeTicks = String.Empty;
+    static String LastAdTimeText = String.Empty;
 
     void Awake()
     {
 
       // A stored value of 1 means the more-games reward is already used; the key is shared with
       // OnMoreAppsClose.
-      _moreGamesCoinUsed = PlayerPrefs.GetInt("_moreGamesCoinUsed") == 1 ? true : false;
+      _moreGamesCoinUsed = PlayerPrefs.GetInt("_moreGamesCoinUsed") == 1;
       MenuManager.Instance.MoreGamesVideoButtonEnabled = !_moreGamesCoinUsed;
 
-      TimeTicks = PlayerPrefs.GetString("AddColonyTimeTicks");
-      if (TimeTicks != String.Empty)
+      LastAdTimeText = PlayerPrefs.GetString("AddColonyTimeTicks");
+      if (LastAdTimeText != String.Empty)
       {
         // Stored in the round-trip "O" format; it must be parsed with the same format and the
         // invariant culture.
-        _lastAdTime = DateTime.ParseExact(TimeTicks, "O", CultureInfo.InvariantCulture);
+        _lastAdTime = DateTime.ParseExact(LastAdTimeText, "O", CultureInfo.InvariantCulture);
       }
       else
       {
@@ -247,7 +247,7 @@ public sealed class AdsController : MonoBehaviour
 
     public static void VungleShowVideo()
     {
-      if (Vungle.isAdvertAvailable() == true)
+      if (Vungle.isAdvertAvailable())
       {
         Vungle.displayAdvert(false);
         Audio.EnableMusic(false);
